@@ -1,0 +1,9 @@
+using UnityEngine;
+
+//Button Share 
+public enum ButtonShareState
+{
+	isClosed,
+	isIcon,
+	isShareWindows
+}

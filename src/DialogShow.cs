@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum DialogShow
+{
+	DONT_SHOW_IF_OTHERS_SHOWING,
+	REPLACE_CURRENT,
+	STACK,
+	SHOW_PREVIOUS,
+	OVER_CURRENT
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+	
+public enum DialogType
+{
+	QuitGame,
+	Pause,
+	Settings,
+	YesNo,
+	Complete,
+	Ok,
+	Shop,
+	InviteFriends,
+	PromoteQuit
+}

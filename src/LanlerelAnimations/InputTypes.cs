@@ -1,0 +1,15 @@
+namespace LanlerelAnimations
+{
+    public enum InputButton
+    {
+        Press,
+        Down,
+        Up,
+    }
+
+    public enum InputType
+    {
+        Input,
+        Key,
+    }
+}

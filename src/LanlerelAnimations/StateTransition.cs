@@ -1,0 +1,4 @@
+namespace LanlerelAnimations
+{
+    public enum StateTransition { First, Last }
+}

@@ -1,0 +1,11 @@
+namespace LanlerelAnimations
+{
+    public enum TypeMessage
+    {
+        Bool,
+        Int,
+        Float,
+        String,
+        Void
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+    
+    
+public enum PromoteType
+{
+    QuitGame,
+    Interstitial,
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+public enum ShareType
+{
+	Native,
+	Facebook,
+	Twitter,
+	Whatsapp
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEditor;
+
+namespace TalroDor
+{
+    public enum VSTab
+    {
+        Welcome = 0,
+    }
+}
