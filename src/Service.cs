@@ -277,7 +277,8 @@ public class Service : MonoBehaviour
             }
             else if (order_num2 == 2)
             {
-                mainManager.UpdateLockState();
+                // Menu2 has no MainManager: its lock follows TheRecordNumber[6] by itself.
+                if (mainManager != null) { mainManager.UpdateLockState(); }
                 GlobalValue.TheRecordNumber[6] = 1;
                 PlayerPrefsExtend.SetIntArray("TheRecordNumber", GlobalValue.TheRecordNumber);
             }

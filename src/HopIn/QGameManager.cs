@@ -46,6 +46,7 @@ namespace HopIn
             Score = 0;
             ClassKeeper = gameObject;
             CharacterCtrlSc = GetComponent<CharactersCtrl>();
+            Player = CharacterCtrlSc.player;
 
             CharactersEarned = new List<string>();
             AcornQty = PlayerPrefs.GetInt(strAcorn);

@@ -83,6 +83,8 @@ namespace HopIn
             txtAcornQtyEnd = acornQtyEnd.GetComponent<Text>();
             txtBestScoreEnd = bestScoreEnd.GetComponent<Text>();
             txtBestScoreGame = bestScoreGame.GetComponent<Text>();
+            txtAddedAcorns = addedAcorns.GetComponent<Text>();
+            imgNewCharacter = btnNewCharacter.GetComponent<Image>();
             if (iconSound != null) { imgSound = iconSound.GetComponent<Image>(); }
             animBestScoreEnd = bestScoreEnd.GetComponent<Animator>();
             // запись цвета
@@ -240,6 +242,7 @@ namespace HopIn
         /// </summary>
         public void BtnVideoAd()
         {
+            OnVideoRewardBtnClick();
         }
 
         /// <summary>
