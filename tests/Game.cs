@@ -41,7 +41,7 @@ static class Game
     public static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
     public static string Text(string name) { return Get<Text>(name).text; }
     public static bool Shown(string name) { return Find(name) != null; }
-    public static Service Service { get { return Get<Service>("Main Camera"); } }
+    public static Service MainService { get { return Get<Service>("Main Camera"); } }
     public static List<string> Calls { get { return AndroidJavaObject.Calls; } }
 
     /// <summary>The SDK's answer to a call that only a test may set.</summary>
