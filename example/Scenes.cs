@@ -33,7 +33,7 @@ public static class Scenes
         // Scenes whose scripts are not in this repository: a Main Camera with Service only.
         foreach (string name in new[] { "GuoDongTwo", "JumpJump", "JoyJump", "SelectLevel", "Main" })
         {
-            EngineHost.Register(name, () => Main());
+            EngineHost.Register(name, () => MainCamera());
         }
     }
 
@@ -74,7 +74,7 @@ public static class Scenes
     }
 
     /// <summary>The Main Camera with its Service, which reads the canvas's CanvasGroup.</summary>
-    static GameObject Main(float x = 0, float y = 0, float z = -10, Type service = null)
+    static GameObject MainCamera(float x = 0, float y = 0, float z = -10, Type service = null)
     {
         uiCount = 0;
         GameObject camera = Obj("Main Camera", null, x, y, z, typeof(Camera), service ?? typeof(Service));
@@ -88,12 +88,12 @@ public static class Scenes
 
     static void Loading()
     {
-        Main().AddComponent<turnMenu>();
+        MainCamera().AddComponent<turnMenu>();
     }
 
     static void Menu()
     {
-        Service service = Main().GetComponent<Service>();
+        Service service = MainCamera().GetComponent<Service>();
 
         MainManager manager = Obj("MainManager", null, 0, 0, 0).AddComponent<MainManager>();
         manager.service = service;
@@ -126,7 +126,7 @@ public static class Scenes
 
     static void Menu2()
     {
-        Service service = Main().GetComponent<Service>();
+        Service service = MainCamera().GetComponent<Service>();
 
         MainGameManager manager = Obj("MainGameManager", null, 0, 0, 0).AddComponent<MainGameManager>();
         manager.service = service;
@@ -155,7 +155,7 @@ public static class Scenes
 
     static void GuoDongOne()
     {
-        GameObject camera = Main(0, 1, 0);
+        GameObject camera = MainCamera(0, 1, 0);
         Service service = camera.GetComponent<Service>();
 
         tapToPlay tap = camera.AddComponent<tapToPlay>();
@@ -228,7 +228,7 @@ public static class Scenes
     {
         GameObject manager = Obj("GameManager", null, 0, 0, 0, typeof(QGameManager), typeof(QMenuManager), typeof(QEventManager),
             typeof(Looper), typeof(CharactersCtrl), typeof(QAudioManager), typeof(AudioSource));
-        GameObject camera = Main(2, 0, -10);
+        GameObject camera = MainCamera(2, 0, -10);
         Service service = camera.GetComponent<Service>();
         QMoveCamera moveCamera = camera.AddComponent<QMoveCamera>();
         moveCamera.shakeIntensityValue = 0.3f;
@@ -322,14 +322,14 @@ public static class Scenes
 
     static void Home()
     {
-        Main();
+        MainCamera();
         CatManager cat = Canvas().AddComponent<CatManager>();
         Btn("BackBtn", Canvas(), cat.OnBackBtnClick);
     }
 
     static void JumpDown()
     {
-        Service service = Main().GetComponent<Service>();
+        Service service = MainCamera().GetComponent<Service>();
         Game_Controller controller = Obj("GameController", null, 0, 0, 0).AddComponent<Game_Controller>();
         controller.coinsText = Label("CoinsText", Canvas());
         service.JumpDownGameController = controller;
@@ -337,7 +337,7 @@ public static class Scenes
 
     static void Block()
     {
-        ServiceGuoDongBlock service = Main(0, 0, -10, typeof(ServiceGuoDongBlock)).GetComponent<ServiceGuoDongBlock>();
+        ServiceGuoDongBlock service = MainCamera(0, 0, -10, typeof(ServiceGuoDongBlock)).GetComponent<ServiceGuoDongBlock>();
         GameObject gui = Ui("MainMenuGui", null);
         Btn("VideoBtn", gui, () => service.CallVideo(1));
         GameObject shop = Ui("MainMenuShop(Clone)", Ui("Shop", Ui("MainMenuBackground", Canvas())));
