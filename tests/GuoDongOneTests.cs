@@ -50,7 +50,7 @@ public class GuoDongOneTests
         Assert.Equal(0, GameObject.FindGameObjectsWithTag("springs")[0].GetComponent<Rigidbody>().velocity.y);
         Do("collide jelly pod1", "frames 45");
         Assert.Equal("1", Text("score"));
-        Assert.Equal(5, Find("pod1(Clone)").transform.position.y, 3);
+        Assert.Equal(5, Get<spawnObjects>("Main Camera").lastPod.transform.position.y, 3);
     }
 
     [Fact]
