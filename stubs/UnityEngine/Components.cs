@@ -28,14 +28,12 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject { get; private set; }
-        public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
         public Collision(GameObject other) { gameObject = other; }
     }
 
     public class Collision2D
     {
         public Collider2D collider { get; private set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
         public Collision2D(Collider2D other) { collider = other; }
     }
 
@@ -72,7 +70,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         public void SetColor(string name, Color value) { colors[name] = value; }
-        public Color GetColor(string name) { Color value; colors.TryGetValue(name, out value); return value; }
     }
 
     public class CanvasGroup : Behaviour

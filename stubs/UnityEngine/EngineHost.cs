@@ -224,33 +224,16 @@ namespace UnityEngine
         static void DestroyNow(Object target)
         {
             GameObject root = target as GameObject;
-            if (ReferenceEquals(root, null))
-            {
-                Component c = (Component)target;
-                Disable(c);
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-                return;
-            }
-            if (root.destroyed) { return; }
-            List<GameObject> all = Tree(root).ToList();
-            foreach (GameObject o in all)
-            {
-                foreach (Component c in o.components.ToArray()) { Disable(c); }
-            }
+            if (ReferenceEquals(root, null) || root.destroyed) { return; }
+            // Its scripts get OnDisable, as at a deactivation.
+            root.SetActive(false);
             root.transform.parent = null;
-            foreach (GameObject o in all)
+            foreach (GameObject o in Tree(root).ToList())
             {
                 o.destroyed = true;
                 o.components.ForEach(c => c.destroyed = true);
                 if (o.scene != null) { o.scene.objects.Remove(o); }
             }
-        }
-
-        static void Disable(Component c)
-        {
-            Behaviour b = c as Behaviour;
-            if (b != null && b.live) { b.live = false; Call(b, "OnDisable", null); }
         }
 
         /// <summary>Brings the scripts of the object and its children in line with their state:
@@ -360,15 +343,6 @@ namespace UnityEngine
                     object value = f.GetValue(c);
                     Object found;
                     if (value is Object o && map.TryGetValue(o, out found)) { f.SetValue(c, found); }
-                    else if (value is Object[] array && array.Any(e => e is object && map.ContainsKey(e)))
-                    {
-                        Array copy = (Array)array.Clone();
-                        for (int i = 0; i < array.Length; i++)
-                        {
-                            if (array[i] is object && map.TryGetValue(array[i], out found)) { copy.SetValue(found, i); }
-                        }
-                        f.SetValue(c, copy);
-                    }
                 }
             }
         }

@@ -11,7 +11,6 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero { get { return new Vector2(0, 0); } }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-        public override string ToString() { return ((Vector3)this).ToString(); }
     }
 
     public struct Vector3
@@ -110,7 +109,6 @@ namespace UnityEngine
             return new Color32(Byte(c.r), Byte(c.g), Byte(c.b), Byte(c.a));
         }
         static byte Byte(float f) { return (byte)Math.Round(Mathf.Clamp01(f) * 255); }
-        public override string ToString() { return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
     }
 
     public static class Mathf

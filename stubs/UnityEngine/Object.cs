@@ -21,12 +21,10 @@ namespace UnityEngine
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
         public override string ToString() { return name; }
 
-        /// <summary>Clones a GameObject (or a component's GameObject) into the loaded scene and wakes it.</summary>
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        /// <summary>Clones the object with its children into the loaded scene and wakes it.</summary>
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            GameObject clone = EngineHost.Clone(source, position, rotation);
-            return original is GameObject ? (T)(Object)clone : (T)(Object)clone.GetComponent(original.GetType());
+            return EngineHost.Clone(original, position, rotation);
         }
 
         /// <summary>Takes effect at the end of the frame.</summary>
