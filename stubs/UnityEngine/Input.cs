@@ -56,7 +56,7 @@ namespace UnityEngine
                 pressedCollider = target;
                 if (target != null) { target.Deliver("OnMouseDown"); }
                 pressedUi = UiAt(point);
-                Pointer(pressedUi, h => ((IPointerDownHandler)h).OnPointerDown(new PointerEventData(point)), typeof(IPointerDownHandler));
+                Pointer<IPointerDownHandler>(pressedUi, h => h.OnPointerDown(new PointerEventData(point)));
             });
         }
 
@@ -70,15 +70,15 @@ namespace UnityEngine
             EngineHost.Queue(() =>
             {
                 if (pressedCollider != null) { pressedCollider.Deliver("OnMouseUp"); }
-                Pointer(pressedUi, h => ((IPointerUpHandler)h).OnPointerUp(new PointerEventData(point)), typeof(IPointerUpHandler));
+                Pointer<IPointerUpHandler>(pressedUi, h => h.OnPointerUp(new PointerEventData(point)));
                 pressedCollider = pressedUi = null;
             });
         }
 
-        static void Pointer(GameObject target, System.Action<Component> send, System.Type handler)
+        static void Pointer<T>(GameObject target, System.Action<T> send)
         {
             if (target == null) { return; }
-            foreach (Component c in target.components.Where(handler.IsInstanceOfType).ToList()) { send(c); }
+            foreach (T handler in target.components.OfType<T>().ToList()) { send(handler); }
         }
 
         internal static void EndFrame()
