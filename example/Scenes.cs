@@ -122,6 +122,7 @@ public static class Scenes
         Btn("InfoBtn", canvas, service.OpenInfo);
         Btn("MoreGameBtn", canvas, service.OpenMoreGame);
         Btn("HutuiBtn", canvas, service.CallHutui);
+        Btn("VideoBtn", canvas, () => service.CallVideo(0, 1));
     }
 
     static void Menu2()
@@ -333,6 +334,7 @@ public static class Scenes
         Game_Controller controller = Obj("GameController", null, 0, 0, 0).AddComponent<Game_Controller>();
         controller.coinsText = Label("CoinsText", Canvas());
         service.JumpDownGameController = controller;
+        Btn("VideoBtn", Canvas(), () => service.CallVideo(3, 2));
     }
 
     static void Block()

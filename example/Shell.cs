@@ -8,7 +8,8 @@ using UnityEngine.UI;
 /// The commands a user types, each doing what the engine would for that input:
 /// frames N | click NAME | tap NAME | tap X Y | down NAME | up NAME | key NAME |
 /// collide A B | trigger A B | move NAME X Y Z | back | show.
-/// A NAME is an active object's name, or the end of its path ("Commodity1/Buy1").
+/// A NAME is an active object's name, its path, or the end of its path ("Commodity1/Buy1"),
+/// with "#N" at its end for the Nth active object of that name ("pod1(Clone)#2").
 /// </summary>
 public static class Shell
 {
@@ -87,10 +88,13 @@ public static class Shell
         return o.transform.parent == null ? o.name : Path(o.transform.parent.gameObject) + "/" + o.name;
     }
 
-    /// <summary>The active object of that name, or whose path ends with it; the first made wins.</summary>
+    /// <summary>The active object of that name, or whose path is or ends with it; the first made wins, or the Nth for "NAME#N".</summary>
     public static GameObject Find(string name)
     {
-        GameObject found = EngineHost.Live().FirstOrDefault(o => o.name == name || Path(o).EndsWith("/" + name));
+        int mark = name.LastIndexOf('#'), nth;
+        string key = name;
+        if (mark > 0 && int.TryParse(name.Substring(mark + 1), out nth)) { key = name.Substring(0, mark); } else { nth = 1; }
+        GameObject found = EngineHost.Live().Where(o => o.name == key || Path(o) == key || Path(o).EndsWith("/" + key)).Skip(nth - 1).FirstOrDefault();
         if (found == null) { Console.WriteLine("no active object " + name); }
         return found;
     }
@@ -101,7 +105,9 @@ public static class Shell
         foreach (GameObject o in EngineHost.Live())
         {
             Text text = o.GetComponent<Text>();
-            Console.WriteLine("  " + Path(o) + " " + o.transform.position + (text == null ? "" : " \"" + text.text.Replace("\n", "\\n") + "\""));
+            Vector3 scale = o.transform.localScale;
+            Console.WriteLine("  " + Path(o) + " " + o.transform.position + (scale.Equals(Vector3.one) ? "" : " scale " + scale)
+                + (text == null ? "" : " \"" + text.text.Replace("\n", "\\n") + "\""));
         }
         Console.WriteLine("prefs " + string.Join(", ", PlayerPrefs.All.Select(p => p.Key + "=" + p.Value)));
     }

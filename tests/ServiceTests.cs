@@ -57,21 +57,18 @@ public class ServiceTests
     public void VideoRewardsOfJumpDownAndGameZero()
     {
         Open("JumpDown");
-        MainService.CallVideo(3, 2);
-        Do("frames 1");
+        Do("click VideoBtn", "frames 1");
         Assert.Equal("20", Text("CoinsText"));
         Open("Menu");
-        MainService.CallVideo(0, 1);
-        Do("frames 1");
-        Assert.Equal(500, GlobalValue.Coin);
+        Do("click VideoBtn", "frames 1");
+        Assert.Equal("500", Text("CoinText"));
     }
 
     [Fact]
     public void SkippedVideoGivesNothing()
     {
         Open("Menu", "show_Inter_Video_Ad=false");
-        MainService.CallVideo(0, 1);
-        Do("frames 1");
+        Do("click VideoBtn", "frames 1");
         Assert.Equal(0, GlobalValue.Coin);
     }
 

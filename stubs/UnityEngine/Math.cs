@@ -124,8 +124,6 @@ namespace UnityEngine
     {
         static System.Random generator = new System.Random();
 
-        public static void InitState(int seed) { generator = new System.Random(seed); }
-
         /// <summary>The upper bound is excluded, as in Unity; an empty range gives min.</summary>
         public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
 
