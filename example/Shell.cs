@@ -94,7 +94,7 @@ public static class Shell
         int mark = name.LastIndexOf('#'), nth;
         string key = name;
         if (mark > 0 && int.TryParse(name.Substring(mark + 1), out nth)) { key = name.Substring(0, mark); } else { nth = 1; }
-        GameObject found = EngineHost.Live().Where(o => o.name == key || Path(o) == key || Path(o).EndsWith("/" + key)).Skip(nth - 1).FirstOrDefault();
+        GameObject found = EngineHost.Live().Where(o => ("/" + Path(o)).EndsWith("/" + key)).Skip(nth - 1).FirstOrDefault();
         if (found == null) { Console.WriteLine("no active object " + name); }
         return found;
     }
