@@ -84,8 +84,6 @@ public static class Scenes
         return camera;
     }
 
-    static GameObject Canvas() { return canvas; }
-
     static void Loading()
     {
         MainCamera().AddComponent<turnMenu>();
@@ -235,7 +233,6 @@ public static class Scenes
         moveCamera.shakeIntensityValue = 0.3f;
         moveCamera.shakeDecayValue = 0.02f;
 
-
         QGameManager game = manager.GetComponent<QGameManager>();
         game.mainCamera = camera;
         game.hurtsEffect = Obj("HurtsEffect", null, 0, 0, 0, typeof(SpriteRenderer), typeof(Animator));
@@ -324,17 +321,17 @@ public static class Scenes
     static void Home()
     {
         MainCamera();
-        CatManager cat = Canvas().AddComponent<CatManager>();
-        Btn("BackBtn", Canvas(), cat.OnBackBtnClick);
+        CatManager cat = canvas.AddComponent<CatManager>();
+        Btn("BackBtn", canvas, cat.OnBackBtnClick);
     }
 
     static void JumpDown()
     {
         Service service = MainCamera().GetComponent<Service>();
         Game_Controller controller = Obj("GameController", null, 0, 0, 0).AddComponent<Game_Controller>();
-        controller.coinsText = Label("CoinsText", Canvas());
+        controller.coinsText = Label("CoinsText", canvas);
         service.JumpDownGameController = controller;
-        Btn("VideoBtn", Canvas(), () => service.CallVideo(3, 2));
+        Btn("VideoBtn", canvas, () => service.CallVideo(3, 2));
     }
 
     static void Block()
@@ -342,7 +339,7 @@ public static class Scenes
         ServiceGuoDongBlock service = MainCamera(0, 0, -10, typeof(ServiceGuoDongBlock)).GetComponent<ServiceGuoDongBlock>();
         GameObject gui = Ui("MainMenuGui", null);
         Btn("VideoBtn", gui, () => service.CallVideo(1));
-        GameObject shop = Ui("MainMenuShop(Clone)", Ui("Shop", Ui("MainMenuBackground", Canvas())));
+        GameObject shop = Ui("MainMenuShop(Clone)", Ui("Shop", Ui("MainMenuBackground", canvas)));
         Action<int>[] pays = { service.CallPay1, service.CallPay2, service.CallPay3, service.CallPay4, service.CallPay5, service.CallPay6 };
         for (int i = 1; i <= pays.Length; i++)
         {

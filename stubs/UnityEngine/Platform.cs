@@ -108,9 +108,8 @@ namespace UnityEngine
             Console.WriteLine("[Android] " + call);
             string[] answer;
             if (!sdk.TryGetValue(methodName, out answer)) { return; }
-            string value = answer[1];
+            string value = answer[2] == "env" ? Environment.GetEnvironmentVariable(methodName) ?? answer[1] : answer[1];
             string set;
-            if (answer[2] == "env" && Environment.GetEnvironmentVariable(methodName) != null) { value = Environment.GetEnvironmentVariable(methodName); }
             if (answer[2] != "" && TestAnswers.TryGetValue(methodName, out set)) { value = set; }
             if (value != null) { EngineHost.Send("Main Camera", answer[0], value); }
         }
