@@ -161,13 +161,15 @@ public class GlobalValue : MonoBehaviour {
 			try
 			{
 				// DateTime.ToString and Parse both use the current culture. If parsing fails, the
-				// field keeps its previous value, which is DateTime.MinValue if it was never set.
+				// stored time is reset to the first run's default.
 				LastChoujiangTime = System.DateTime.Parse(s);
 				Debug.Log("读取上次抽奖时间：" + LastChoujiangTime);
 			}
 			catch (System.Exception)
 			{
 				Debug.Log("bug");
+				LastChoujiangTime = System.DateTime.Now.AddDays(-1);
+				RefreshLastChoujiangTime();
 			}
 			
 		}
@@ -199,6 +201,8 @@ public class GlobalValue : MonoBehaviour {
 			catch (System.Exception)
 			{
 				Debug.Log("bug");
+				LastAutoOpenChoujiangTime = System.DateTime.Now.AddDays(-1);
+				RefreshLastAutoOpenChoujiangTime();
 			}
 		}
 	}

@@ -435,6 +435,7 @@ public class Service : MonoBehaviour
     //--12. 游戏退出 
     public void GameExit()
     {
+        JumpDownCanvas = (int)GamejumpdownMENU.GetComponent<CanvasGroup>().alpha;
         if (SceneManager.GetActiveScene().name == "Menu" || SceneManager.GetActiveScene().name == "Menu2")
         {
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");

@@ -57,14 +57,14 @@ public class spawnObjects : MonoBehaviour
         if (podsRandom >= 4)
         {
             lastPod = Instantiate(pod2, new Vector3(0, lastPod.transform.position.y + 2.6f, 5.8f), Quaternion.Euler(0, 0, 0));//second pod has different speed then the first pod
-            lastPod.GetComponent<Animator>().speed = gameManager.pod1AnimationSpeed[Random.Range(0, 3)];//the speed of the animation will be randomly and rapidly changed
+            lastPod.GetComponent<Animator>().speed = gameManager.pod2AnimationSpeed[Random.Range(0, 4)];//the speed of the animation will be randomly and rapidly changed
 
             podCount += 1;
         }
         else
         {
             lastPod = Instantiate(pod1, new Vector3(0, lastPod.transform.position.y + 2.6f, 5.8f), Quaternion.identity);//first pod has different speed then the second pod
-            lastPod.GetComponent<Animator>().speed = gameManager.pod2AnimationSpeed[Random.Range(0, 4)];//the speed of the animation will be randomly and rapidly changed
+            lastPod.GetComponent<Animator>().speed = gameManager.pod1AnimationSpeed[Random.Range(0, 3)];//the speed of the animation will be randomly and rapidly changed
 
             podCount += 1;
         }

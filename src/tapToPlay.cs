@@ -110,8 +110,7 @@ public class tapToPlay : MonoBehaviour
                 }
                 else//destroy any not chosen character have tapped once it is not started yet lel
                 {
-                    // Characters not at x == 0 are destroyed, so after this only the chosen one
-                    // keeps the jellyCube tag.
+                    // Characters not at x == 0 are destroyed at the end of the frame.
                     characterPos = jellyCube.transform.position;
                     Destroy(jellyCube.gameObject);
                     Instantiate(deadParticles, characterPos, Quaternion.Euler(270, 0, 0));
@@ -120,6 +119,6 @@ public class tapToPlay : MonoBehaviour
         }
 
         // The chosen character's springs array is cleared; its Update fills it again every frame.
-        GameObject.FindGameObjectWithTag("jellyCube").GetComponent<JellyCube>().springs = null;//avoid making bug from this array
+        this.jellyCube.GetComponent<JellyCube>().springs = null;//avoid making bug from this array
     }
 }

@@ -23,17 +23,15 @@ public class water : MonoBehaviour
     {
         if (waterUp)
         {
-            // While the player is more than 2.5 above, waterSpeed is set to a frame-based value
-            // but the velocity is left unchanged.
             if (jellyCube.transform.position.y - transform.position.y > 2.5f)//the water speed depends on the distance between the water and the player
             {
                 gameManager.waterSpeed = 250 * Time.deltaTime;
             }else
             {
                 gameManager.waterSpeed = 1.25f;
-
-                GetComponent<Rigidbody>().velocity = new Vector3(0, gameManager.waterSpeed, 0);
             }
+
+            GetComponent<Rigidbody>().velocity = new Vector3(0, gameManager.waterSpeed, 0);
         }else
         {
             GetComponent<Rigidbody>().isKinematic = true;//speed of the water is 0

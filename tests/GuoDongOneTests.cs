@@ -70,7 +70,9 @@ public class GuoDongOneTests
     {
         Open("GuoDongOne");
         PlayerPrefs.SetInt("highScore", 0);
-        Do("tap tapToPlay", "frames 1", "tap 400 100", "collide jelly pod1", "collide water jelly");
+        Do("tap tapToPlay", "frames 1");
+        Assert.True(Get<Rigidbody>("water").velocity.y > 1.25f);
+        Do("tap 400 100", "collide jelly pod1", "collide water jelly");
         Assert.True(Shown("gameOverMenu"));
         Assert.False(Shown("gameMenu"));
         Assert.False(Shown("jelly"));

@@ -144,5 +144,9 @@ public class ServiceTests
         Open("HopIn");
         Do("trigger Player CameraEdge", "back", "frames 1");
         Assert.Equal("HopIn", Scene);
+        Open("JumpDown");
+        Get<CanvasGroup>("Canvas").alpha = 0;
+        Do("back", "frames 1");
+        Assert.Equal("JumpDown", Scene);
     }
 }

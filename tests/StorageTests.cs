@@ -23,10 +23,9 @@ public class StorageTests
         Assert.True(GlobalValue.AllSoundPlay);
         GlobalValue.ReadLastChoujiangTime();
         Assert.True(PlayerPrefs.HasKey("LastChoujiangTime"));
-        DateTime stored = GlobalValue.LastChoujiangTime;
         PlayerPrefs.SetString("LastChoujiangTime", "no date");
         GlobalValue.ReadLastChoujiangTime();
-        Assert.Equal(stored, GlobalValue.LastChoujiangTime);
+        Assert.Equal(GlobalValue.LastChoujiangTime.ToString(), PlayerPrefs.GetString("LastChoujiangTime"));
     }
 
     [Fact]

@@ -448,7 +448,7 @@ namespace HopIn
                 {
                     newCharactersEearned++;
                     PlayerPrefsX.SetBool(gameManager.strIsEarned + characterSprites[i].name, true);
-                    PlayerPrefs.SetInt(gameManager.strAcorn, PlayerPrefs.GetInt(gameManager.strAcorn) - 100);
+                    PlayerPrefs.SetInt(gameManager.strAcorn, PlayerPrefs.GetInt(gameManager.strAcorn) - priceForOneCharacter);
                 }
             }
         }

@@ -26,7 +26,7 @@ namespace HopIn
         {
             gameManager = QGameManager.instance;
             // If no player is assigned, this script disables itself.
-            if (gameManager.Player == null) { GetComponent<QMoveCamera>().enabled = false; }
+            if (gameManager.Player == null) { GetComponent<QMoveCamera>().enabled = false; return; }
             orgPos = transform.position;
             lastX = QGameManager.instance.Player.transform.position.x;
         }
