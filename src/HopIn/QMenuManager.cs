@@ -400,7 +400,7 @@ namespace HopIn
         public void UpdatextAcornQty()
         {
             txtAcornQty.text = string.Empty + PlayerPrefs.GetInt(gameManager.strAcorn);
-            txtAcornQtyEnd.text = PlayerPrefs.GetInt(gameManager.strAcorn) + "/100";
+            txtAcornQtyEnd.text = PlayerPrefs.GetInt(gameManager.strAcorn) + "/" + priceForOneCharacter;
         }
 
         /// <summary>
@@ -413,7 +413,7 @@ namespace HopIn
             gamesCount++;
             PanelsActivity(false, true, false);
             txtBestScoreEnd.text = "最高分: " + PlayerPrefs.GetInt(gameManager.strBestScore);
-            txtAcornQtyEnd.text = PlayerPrefs.GetInt(gameManager.strAcorn) + "/100";
+            txtAcornQtyEnd.text = PlayerPrefs.GetInt(gameManager.strAcorn) + "/" + priceForOneCharacter;
 
 
             int chances = Random.Range(1,4);
