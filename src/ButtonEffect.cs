@@ -10,13 +10,13 @@ public class ButtonEffect : MonoBehaviour {
 
 
 	private float timer;
-	private float timer1;
-	private float timer2;
-	private float timer3;
+	private float singleDirTimer;
+	private float slowlyTimer;
+	private float rotateTimer;
 
 	private float scaleSpeed = 0.015f;
-	private float scaleSpeed1 = 0.005f;
-	private float scaleSpeed2 = 0.0015f;
+	private float singleDirScaleSpeed = 0.005f;
+	private float slowlyScaleSpeed = 0.0015f;
 
 	void Start () 
 	{
@@ -91,20 +91,20 @@ public class ButtonEffect : MonoBehaviour {
 	/// </summary>
 	void SingleDirSelfScale()
 	{
-		timer1 += Time.deltaTime;
-		if(timer1 > 0 && timer1 <= 0.5f)
+		singleDirTimer += Time.deltaTime;
+		if(singleDirTimer > 0 && singleDirTimer <= 0.5f)
 		{
-			transform.localScale += new Vector3 (transform.localScale.x*scaleSpeed1, 0, 0);
+			transform.localScale += new Vector3 (transform.localScale.x*singleDirScaleSpeed, 0, 0);
 			if(transform.localScale.x > 1.15f)
 			{
 				transform.localScale = new Vector3 (1.15f, 1, 1);
 			}
 		}
-		else if(timer1 > 0.5f && timer1 <= 1f)
+		else if(singleDirTimer > 0.5f && singleDirTimer <= 1f)
 		{
 			// The shrink is a percentage of an already reduced scale, so it undershoots 1. The
 			// clamp below restores an exact 1.
-			transform.localScale -= new Vector3 (transform.localScale.x*scaleSpeed1, 0, 0);
+			transform.localScale -= new Vector3 (transform.localScale.x*singleDirScaleSpeed, 0, 0);
 			if(transform.localScale.x < 1)
 			{
 				transform.localScale = new Vector3(1,1,1);
@@ -112,17 +112,17 @@ public class ButtonEffect : MonoBehaviour {
 		}
 
 
-		else if(timer1 > 1f && timer1 <= 1.5f)
+		else if(singleDirTimer > 1f && singleDirTimer <= 1.5f)
 		{
-			transform.localScale += new Vector3 (0,transform.localScale.y*scaleSpeed1, 0);
+			transform.localScale += new Vector3 (0,transform.localScale.y*singleDirScaleSpeed, 0);
 			if(transform.localScale.y > 1.15f)
 			{
 				transform.localScale = new Vector3 (1, 1.15f, 1);
 			}
 		}
-		else if(timer1 > 1.5f && timer1 <= 2f)
+		else if(singleDirTimer > 1.5f && singleDirTimer <= 2f)
 		{
-			transform.localScale -= new Vector3 (0,transform.localScale.y*scaleSpeed1, 0);
+			transform.localScale -= new Vector3 (0,transform.localScale.y*singleDirScaleSpeed, 0);
 			if(transform.localScale.y < 1)
 			{
 				transform.localScale = new Vector3(1,1,1);
@@ -131,20 +131,20 @@ public class ButtonEffect : MonoBehaviour {
 
 		else
 		{
-			timer1 = 0;
+			singleDirTimer = 0;
 		}
 	}
 
 	void SlowlySelfScale()
 	{
-		timer2 += Time.deltaTime;
-		if(timer2 >= 0 && timer2 < 0.6f)
+		slowlyTimer += Time.deltaTime;
+		if(slowlyTimer >= 0 && slowlyTimer < 0.6f)
 		{
-			transform.localScale += transform.localScale * scaleSpeed2;
+			transform.localScale += transform.localScale * slowlyScaleSpeed;
 		}
-		else if(timer2 >= 0.6f && timer2 < 1.2f)
+		else if(slowlyTimer >= 0.6f && slowlyTimer < 1.2f)
 		{
-			transform.localScale -= transform.localScale * scaleSpeed2;
+			transform.localScale -= transform.localScale * slowlyScaleSpeed;
 		}
 		else if(transform.localScale.x < 1)
 		{
@@ -152,7 +152,7 @@ public class ButtonEffect : MonoBehaviour {
 		}
 		else
 		{
-			timer2 = 0;
+			slowlyTimer = 0;
 		}
 	}
 
@@ -160,42 +160,42 @@ public class ButtonEffect : MonoBehaviour {
 	IEnumerator Left_Right_Rotate() 
 	{
 		yield return new WaitForSeconds(3);
-		timer3 += Time.deltaTime;
+		rotateTimer += Time.deltaTime;
 		//开始，图片复位
-		if (timer3 == 0)
+		if (rotateTimer == 0)
 		{
 			transform.rotation = Quaternion.Euler(0,0,0);
 		}
-		if(timer3 > 0 && timer3 <= 0.1f)
+		if(rotateTimer > 0 && rotateTimer <= 0.1f)
 		{
 			transform.Rotate (0, 0, -300*Time.deltaTime,Space.World);
 		}
-		else if(timer3 > 0.1f && timer3 <= 0.3f)
+		else if(rotateTimer > 0.1f && rotateTimer <= 0.3f)
 		{
 			transform.Rotate (0, 0, 300*Time.deltaTime,Space.World);
 		}
-		else if (timer3 > 0.3f && timer3 <= 0.5f)
+		else if (rotateTimer > 0.3f && rotateTimer <= 0.5f)
 		{
 			transform.Rotate (0, 0, -300*Time.deltaTime,Space.World);
 		}
-		else if (timer3 > 0.5f && timer3 <= 0.7f)
+		else if (rotateTimer > 0.5f && rotateTimer <= 0.7f)
 		{
 			transform.Rotate (0, 0, 300*Time.deltaTime,Space.World);
 		}
-		else if (timer3 > 0.7f && timer3 <= 0.9f)
+		else if (rotateTimer > 0.7f && rotateTimer <= 0.9f)
 		{
 			transform.Rotate (0, 0, -300*Time.deltaTime,Space.World);
 		}
-		else if (timer3 > 0.9 && timer3 <= 1.1f)
+		else if (rotateTimer > 0.9 && rotateTimer <= 1.1f)
 		{
 			transform.Rotate (0, 0, 300*Time.deltaTime,Space.World);
 		}
-		else if (timer3 > 1.1f && timer3 <= 1.2f)
+		else if (rotateTimer > 1.1f && rotateTimer <= 1.2f)
 		{
 			transform.Rotate (0, 0, -300*Time.deltaTime,Space.World);
 		}
 
-		else if (timer3 > 1.2 && timer3 <= Random.Range(5,20))
+		else if (rotateTimer > 1.2 && rotateTimer <= Random.Range(5,20))
 		{
 			transform.rotation = Quaternion.Euler(0,0,0);
 			yield return null;
@@ -203,7 +203,7 @@ public class ButtonEffect : MonoBehaviour {
 
 		else
 		{
-			timer3 = 0;
+			rotateTimer = 0;
 		}
 	}
 }
