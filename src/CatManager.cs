@@ -11,6 +11,6 @@ public class CatManager : MonoBehaviour {
 	/// </summary>
 	public void OnBackBtnClick()
 	{
-		SceneManager.LoadScene (GlobalValue.UITpyeAppear == 2 ? "Menu2" : "Menu");
+		SceneManager.LoadScene (GlobalValue.UITypeAppear == 2 ? "Menu2" : "Menu");
 	}
 }

@@ -14,7 +14,7 @@ public class GlobalValue : MonoBehaviour {
 	static string hutuiAppear = "hutuiAppear";
 
 
-	public static string uiTpyeAppear = "uiTpyeAppear";
+	public static string uiTypeAppear = "uiTpyeAppear";
 	
 	static string getNoTest_BL = "getNoTest_BL";
 	static string budan = "budan";
@@ -27,20 +27,20 @@ public class GlobalValue : MonoBehaviour {
 
 	private static bool allSoundPlay;
 
-	public static int UITpyeAppear
+	public static int UITypeAppear
 	{
 		get
 		{
 			// The first read writes the default 1, so the key exists from then on.
-			if (!PlayerPrefs.HasKey(uiTpyeAppear))
+			if (!PlayerPrefs.HasKey(uiTypeAppear))
 			{
-				PlayerPrefs.SetInt (uiTpyeAppear, 1);
+				PlayerPrefs.SetInt (uiTypeAppear, 1);
 			}
-			return PlayerPrefs.GetInt (uiTpyeAppear, 1);
+			return PlayerPrefs.GetInt (uiTypeAppear, 1);
 		}
 		set
 		{
-			PlayerPrefs.SetInt (uiTpyeAppear, value);
+			PlayerPrefs.SetInt (uiTypeAppear, value);
 		}
 	}
 

@@ -297,7 +297,7 @@ public class Service : MonoBehaviour
     public void GetUIType(string str)//是否进入001界面回调
     {
         int index = int.Parse(str);
-        GlobalValue.UITpyeAppear = index;
+        GlobalValue.UITypeAppear = index;
     }
     //>>>>>>>>>>
     //--7.  互推  
@@ -456,11 +456,11 @@ public class Service : MonoBehaviour
                  SceneManager.GetActiveScene().name == "JumpDown" && JumpDownCanvas == 1)
         {
             CallUIType();
-            if (GlobalValue.UITpyeAppear == 1)
+            if (GlobalValue.UITypeAppear == 1)
             {
                 SceneManager.LoadScene("Menu");
             }
-            else if (GlobalValue.UITpyeAppear == 2)
+            else if (GlobalValue.UITypeAppear == 2)
             {
                 SceneManager.LoadScene("Menu2");
             }

@@ -11,11 +11,11 @@ public class turnMenu : MonoBehaviour
     }
     public void TurnToMenu()
     {
-        if (GlobalValue.UITpyeAppear == 1)
+        if (GlobalValue.UITypeAppear == 1)
         {
             SceneManager.LoadScene("Menu");
         }
-        else if (GlobalValue.UITpyeAppear == 2)
+        else if (GlobalValue.UITypeAppear == 2)
         {
             SceneManager.LoadScene("Menu2");
         }

@@ -82,7 +82,7 @@ public class ServiceTests
         MainService.CallGetNoTest_BL();
         MainService.CallShowAdsLevel();
         Do("frames 1");
-        Assert.Equal(2, GlobalValue.UITpyeAppear);
+        Assert.Equal(2, GlobalValue.UITypeAppear);
         Assert.Equal(1, GlobalValue.VideoAppear);
         Assert.Equal(1, GlobalValue.CommentAppear);
         Assert.Equal(1, GlobalValue.HutuiAppear);
@@ -121,7 +121,7 @@ public class ServiceTests
         Assert.Contains("gameExit()", Calls);
         Assert.Equal("Menu", Scene);
         Open("Home");
-        GlobalValue.UITpyeAppear = 2;
+        GlobalValue.UITypeAppear = 2;
         Do("back", "frames 1");
         Assert.Equal("Menu2", Scene);
         Open("Main");

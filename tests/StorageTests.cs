@@ -10,8 +10,8 @@ public class StorageTests
     {
         Open("Main");
         PlayerPrefs.DeleteAll();
-        Assert.Equal(1, GlobalValue.UITpyeAppear);
-        Assert.True(PlayerPrefs.HasKey(GlobalValue.uiTpyeAppear));
+        Assert.Equal(1, GlobalValue.UITypeAppear);
+        Assert.True(PlayerPrefs.HasKey(GlobalValue.uiTypeAppear));
         Assert.Equal(0, GlobalValue.VideoAppear);
         Assert.Equal(100, GlobalValue.GetNoTest_BL);
         Assert.Equal(0, GlobalValue.Coin);

@@ -9,7 +9,7 @@ namespace HopIn
     {
         #region ReferencedClasses_____________________________________________________
         Looper looper;
-        QMenuManager menuManeger;
+        QMenuManager menuManager;
         QGameManager gameManager;
         QMovePlayer moveBall;
         QMoveCamera moveCamera;
@@ -22,7 +22,7 @@ namespace HopIn
             // All of these components must sit on the same GameObject as this manager. Start
             // subscribes their methods, so these lookups have to be done in Awake first.
             looper = GetComponent<Looper>();
-            menuManeger = GetComponent<QMenuManager>();
+            menuManager = GetComponent<QMenuManager>();
 
             gameManager = GetComponent<QGameManager>();
             audioManager = GetComponent<QAudioManager>();
@@ -38,11 +38,11 @@ namespace HopIn
         void Start()
         {
             // Перемещение объектов цикла
-            QMovePlayer.OnLoopItemps += looper.NewLoopObjPos;
+            QMovePlayer.OnLoopItems += looper.NewLoopObjPos;
             // По приобретению очков
-            QMovePlayer.OnScoreUp += menuManeger.ShowScore;
+            QMovePlayer.OnScoreUp += menuManager.ShowScore;
             // Установка условия игры в состояние окончена 
-            QMovePlayer.OnGameOver += menuManeger.ShowGameOverMenu;  //for menu
+            QMovePlayer.OnGameOver += menuManager.ShowGameOverMenu;  //for menu
             // Handlers run in the order they were added: the game-over menu first, then the
             // looper, then the camera shake.
             QMovePlayer.OnGameOver += looper.GameOver;
@@ -100,10 +100,10 @@ namespace HopIn
         {
             // These events are static and outlive this component. Every handler added in Start is
             // removed here, so after a scene reload they do not call into destroyed objects.
-            QMovePlayer.OnLoopItemps -= looper.NewLoopObjPos;
-            QMovePlayer.OnScoreUp -= menuManeger.ShowScore;
+            QMovePlayer.OnLoopItems -= looper.NewLoopObjPos;
+            QMovePlayer.OnScoreUp -= menuManager.ShowScore;
             QMovePlayer.OnHop -= charCtrl.Hop;
-            QMovePlayer.OnGameOver -= menuManeger.ShowGameOverMenu;
+            QMovePlayer.OnGameOver -= menuManager.ShowGameOverMenu;
             QMovePlayer.OnGameOver -= looper.GameOver;
             QMovePlayer.OnGameOver -= moveCamera.ShakeCamera;
             QMenuManager.OnRestart -= charCtrl.MoveBallReload;

@@ -49,7 +49,7 @@ namespace HopIn
         private Color32 colorBestScoreEnd;
         private List<int> acornsAfterVideoAd = new List<int>();
         private CharactersCtrl characterCtrl;
-        private List<GameObject> chidPanelChar = new List<GameObject>();
+        private List<GameObject> childPanelChar = new List<GameObject>();
         private readonly string strBestScoreAnim = "IsNewBest";
         #endregion
 
@@ -59,7 +59,7 @@ namespace HopIn
         /// <summary>
         /// Добавленный очки при нахождении точки в круге
         /// </summary>
-        public int AccornsToAdd { get; private set; }
+        public int AcornsToAdd { get; private set; }
         #endregion
 
         // Delegate
@@ -101,7 +101,7 @@ namespace HopIn
             {
                 if (child.name.Contains("Char"))
                 {
-                    chidPanelChar.Add(child.gameObject);
+                    childPanelChar.Add(child.gameObject);
                 }
             }
             acornsAfterVideoAd.Add(20);
@@ -259,8 +259,8 @@ namespace HopIn
             // Игрок получит свои очки только в случае если сразу не была открыта новое скин
             if (!btnNewCharacter.activeInHierarchy)
             {
-                print("After AccornsToAdd-> " + AccornsToAdd);
-                txtAddedAcorns.text = "+" + AccornsToAdd;
+                print("After AcornsToAdd-> " + AcornsToAdd);
+                txtAddedAcorns.text = "+" + AcornsToAdd;
             }
         }
     
@@ -280,14 +280,14 @@ namespace HopIn
         // Показ доступных персонажей
         public void ShowUnlockCharacter()
         {
-            for (int i = 0; i < chidPanelChar.Count; i++)
+            for (int i = 0; i < childPanelChar.Count; i++)
             {
                 // Персонаж открыт или нет
                 if (PlayerPrefsX.GetBool(gameManager.strIsEarned + characterSprites[i].name))
                 {
-                    chidPanelChar[i].transform.GetChild(0).gameObject.SetActive(false);
+                    childPanelChar[i].transform.GetChild(0).gameObject.SetActive(false);
                     // показ персонажа в панели выбора
-                    Image img = chidPanelChar[i].GetComponent<Image>();
+                    Image img = childPanelChar[i].GetComponent<Image>();
                     img.color = Color.white;
                     img.sprite = characterSprites[i];
                 }
@@ -439,14 +439,14 @@ namespace HopIn
             // Starts at 1 because the first character is treated as already earned. Acorns are
             // reread on each pass, so for example 230 acorns unlock two locked characters and
             // leave 30.
-            int newCharactersEearned = 0;
+            int newCharactersEarned = 0;
             // начати с 1 потому что первый been already  earned
             for (int i = 1; i < characterSprites.Count; i++)
             {
                 // если acorns достаточно, если скин ещще не установлен - установить "is earned"
                 if (PlayerPrefs.GetInt(gameManager.strAcorn) >= priceForOneCharacter && !PlayerPrefsX.GetBool(gameManager.strIsEarned + characterSprites[i].name))
                 {
-                    newCharactersEearned++;
+                    newCharactersEarned++;
                     PlayerPrefsX.SetBool(gameManager.strIsEarned + characterSprites[i].name, true);
                     PlayerPrefs.SetInt(gameManager.strAcorn, PlayerPrefs.GetInt(gameManager.strAcorn) - priceForOneCharacter);
                 }

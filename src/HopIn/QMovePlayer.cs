@@ -20,7 +20,7 @@ namespace HopIn
         /// The events are static, so subscribers must unsubscribe themselves, as QEventManager does
         /// in OnDisable.
         /// </summary>
-        public static event GamePlayAction OnLoopItemps;
+        public static event GamePlayAction OnLoopItems;
         public static event MenuAction OnScoreUp;
         public static event GlobalGameAction OnGameOver;
         public static event GamePlayAction OnHop;
@@ -233,8 +233,8 @@ namespace HopIn
             else if (other.name.Contains("LoopColliderItems"))
             {
                 //Call loops events
-                if (OnLoopItemps != null)
-                 { OnLoopItemps(); }
+                if (OnLoopItems != null)
+                 { OnLoopItems(); }
             }
             else if (other.name.Contains("Acorn"))
             {
